@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Replay : MonoBehaviour {
+
+	public float power = 25.0f;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Ray ray = new Ray(transform.position, new Vector3(0, -1, 0));
+
+		if (Recorder.WDown || Recorder.SpaceDown) {
+			RaycastHit hit;
+			if (Physics.Raycast(ray, out hit, (this.collider as SphereCollider).radius + 0.1f)) {
+				rigidbody.AddForce(new Vector3(0, 300, 0));
+			}
+		}
+
+		float horizontalInput = 0;
+		if (Recorder.DDown) {
+			horizontalInput++;
+		}
+		if (Recorder.ADown) {
+			horizontalInput--;
+		}
+
+		rigidbody.AddForce(new Vector3(horizontalInput * power, 0, 0));
+	}
+}
