@@ -53,4 +53,16 @@ public abstract class SceneTest {
 		gameObject.transform.position = new Vector3(x, y);
 		return gameObject;
 	}
+
+	protected static Rigidbody Body(string name, GameObject parent, float x, float y) {
+		GameObject body = Add(name, parent, x, y);
+		body.AddComponent<SphereCollider>();
+		return body.AddComponent<Rigidbody>();
+	}
+
+	protected static GameObject Trigger(GameObject parent, float x) {
+		GameObject trigger = Add("Trigger", parent, x, 0);
+		trigger.AddComponent<Collider>().isTrigger = true;
+		return trigger;
+	}
 }
