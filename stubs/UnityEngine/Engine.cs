@@ -108,12 +108,14 @@ namespace UnityEngine {
 				touching.Remove((a, b));
 			} else if (touching.Add((a, b))) {
 				string method = a is Collider2D ? "OnTriggerEnter2D" : "OnTriggerEnter";
-				foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToArray()) {
-					Call(script, method, b);
-				}
-				foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToArray()) {
-					Call(script, method, a);
-				}
+				Send(a, method, b);
+				Send(b, method, a);
+			}
+		}
+
+		static void Send(Collider to, string method, Collider other) {
+			foreach (MonoBehaviour script in to.gameObject.components.OfType<MonoBehaviour>().ToArray()) {
+				Call(script, method, other);
 			}
 		}
 	}
