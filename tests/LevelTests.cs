@@ -13,6 +13,10 @@ public class LevelTests : SceneTest {
 		return player;
 	}
 
+	static void Ground(GameObject level) {
+		Add("Ground", level, 0, -1).AddComponent<Collider>().transform.localScale = new Vector3(100, 1, 1);
+	}
+
 	[Fact]
 	public void MovementPushesSidewaysAndJumpsOnlyFromTheGround() {
 		GameObject bridge = Begin();
@@ -24,7 +28,7 @@ public class LevelTests : SceneTest {
 		Assert.True(player.velocity.x < 0);
 		Run(1, "W");
 		Assert.Equal(0, player.velocity.y);
-		Add("Ground", bridge, 0, -1).AddComponent<Collider>().transform.localScale = new Vector3(100, 1, 1);
+		Ground(bridge);
 		Run(1, "Space");
 		Assert.True(player.velocity.y > 0);
 	}
@@ -49,13 +53,17 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void TheGhostReplaysTheKeysHeldInBridge() {
 		Rigidbody player = Bridge(2);
+		Ground(GameObject.Find("bridge"));
 		Run(30, "D");
 		float speed = player.velocity.x;
+		Run(5, "W");
 		RunUntil(() => GameObject.Find("bridge_op"));
 		Rigidbody ghost = Body("Ghost", GameObject.Find("bridge_op"), 0, 0);
 		ghost.gameObject.AddComponent<Replay>();
+		Ground(GameObject.Find("bridge_op"));
 		Run(40);
 		Assert.Equal(speed, ghost.velocity.x, 0.5f);
+		Assert.Equal(player.velocity.y, ghost.velocity.y);
 		float pushed = ghost.velocity.x;
 		Run(20);
 		Assert.Equal(pushed, ghost.velocity.x);

@@ -3,6 +3,7 @@ using UnityEngine;
 public class Replay : MonoBehaviour {
 
 	public float power = 25.0f;
+	private bool wHeld, spaceHeld;
 
 	// Use this for initialization
 	void Start () {
@@ -13,12 +14,14 @@ public class Replay : MonoBehaviour {
 	void Update () {
 		Ray ray = new Ray(transform.position, new Vector3(0, -1, 0));
 
-		if (Recorder.WDown || Recorder.SpaceDown) {
+		if ((Recorder.WDown && !wHeld) || (Recorder.SpaceDown && !spaceHeld)) {
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit, (this.collider as SphereCollider).radius + 0.1f)) {
 				rigidbody.AddForce(new Vector3(0, 300, 0));
 			}
 		}
+		wHeld = Recorder.WDown;
+		spaceHeld = Recorder.SpaceDown;
 
 		float horizontalInput = 0;
 		if (Recorder.DDown) {
