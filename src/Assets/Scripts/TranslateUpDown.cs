@@ -7,7 +7,7 @@ public class TranslateUpDown : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		float horizontalInput = Mathf.Clamp(transform.position.y + Input.GetAxis ("Vertical"), minY, maxY);
-		transform.position = new Vector3(transform.position.x, horizontalInput, transform.position.z);
+		float newY = Mathf.Clamp(transform.position.y + Input.GetAxis ("Vertical"), minY, maxY);
+		transform.position = new Vector3(transform.position.x, newY, transform.position.z);
 	}
 }
